@@ -2,7 +2,7 @@ using System;
 using Talrotro.FunctionBuilder.Common.Logging;
 using Talrotro.FunctionBuilder.Metadata.Data.Interfaces;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Talrotro.FunctionBuilder.ValueService
 {

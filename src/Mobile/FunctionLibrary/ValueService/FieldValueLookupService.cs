@@ -7,7 +7,7 @@ using Talrotro.FunctionBuilder.Common.Logging;
 using Talrotro.FunctionBuilder.Metadata.Data.Interfaces;
 using Talrotro.Util;
 using ExpressData;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Talrotro.FunctionBuilder.ValueService
 {

@@ -1,0 +1,7 @@
+namespace Talrotro.FunctionBuilder.Metadata.Data.Interfaces
+{
+    public interface IParameterMetadata
+    {
+        string Id { get; }
+    }
+}
