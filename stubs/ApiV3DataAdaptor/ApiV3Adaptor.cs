@@ -43,7 +43,7 @@ namespace ApiV3DataAdaptor
                     .FirstOrDefault(name => string.Equals(name, field.DynamicMnemonic, StringComparison.OrdinalIgnoreCase));
                 fields.Add(new TField { DynamicMnemonic = field.DynamicMnemonic, Mnemonic = mnemonic ?? string.Empty });
 
-                var values = securityLines.Where(columns => columns[1] == mnemonic).Select(columns => columns[2]).ToList();
+                var values = securityLines.Where(columns => string.Equals(columns[1], mnemonic, StringComparison.OrdinalIgnoreCase)).Select(columns => columns[2]).ToList();
                 object value = null;
                 if (values.Count == 1)
                 {
