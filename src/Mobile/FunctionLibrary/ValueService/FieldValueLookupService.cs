@@ -133,8 +133,7 @@ namespace Talrotro.FunctionBuilder.ValueService
                 {
                     fieldValueStr =
                         string.Join(",",
-                            listOfObjectArrays.Select(oa => (object[])oa)
-                                .SelectMany(o => o)
+                            listOfObjectArrays.SelectMany(o => o)
                                 .OfType<RowDataValue>()
                                 .Where(rdv => rdv.Value != null)
                                 .Select(rdv => rdv.Value.ToString()));
