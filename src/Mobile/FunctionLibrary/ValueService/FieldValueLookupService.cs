@@ -121,7 +121,7 @@ namespace Talrotro.FunctionBuilder.ValueService
         }
 
         /// <summary>
-        /// Adaptors are returning list of object arrasys as the Value for Range Fields.
+        /// Adaptors are returning list of object arrays as the Value for Range Fields.
         /// We need concatenated string as the Value of Range Fields.
         /// </summary>
         private string FormStringFrom(IEnumerable<object[]> listOfObjectArrays)
