@@ -35,13 +35,13 @@ namespace Talrotro.FunctionBuilder.ValueService
 
         public IEnumerable<FieldValueData> EndGetValuesForFields(IAsyncResult asyncResult)
         {
-            var asyncDelegateSecurityData = ((System.Runtime.Remoting.Messaging.AsyncResult)(asyncResult)).AsyncDelegate as Func<IFunctionData, IEnumerable<string>, IEnumerable<FieldValueData>>;
+            var asyncDelegateSecurityData = ((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate as Func<IFunctionData, IEnumerable<string>, IEnumerable<FieldValueData>>;
             if (asyncDelegateSecurityData != null)
             {
                 return asyncDelegateSecurityData.EndInvoke(asyncResult);
             }
 
-            var asyncDelegateSecurityTicker = ((System.Runtime.Remoting.Messaging.AsyncResult)(asyncResult)).AsyncDelegate as Func<string, IEnumerable<string>, IEnumerable<FieldValueData>>;
+            var asyncDelegateSecurityTicker = ((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate as Func<string, IEnumerable<string>, IEnumerable<FieldValueData>>;
             if (asyncDelegateSecurityTicker != null)
             {
                 return asyncDelegateSecurityTicker.EndInvoke(asyncResult);
